@@ -1,0 +1,370 @@
+using Microsoft.Win32;
+using System;
+
+namespace GartaRio.Utils
+{
+    public class DeepReg
+    {
+        public static int getLanguage()
+        {
+            try
+            {
+                int language = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings", "Language", -1);
+                return language;
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        public static int getOnlineStatusThresholdSeconds()
+        {
+            try
+            {
+                int value = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "OnlineStatusThreshold", 1800);
+                return value;
+            }
+            catch (Exception)
+            {
+                return 1800;
+            }
+        }
+
+        public static int getInitialSetupInProgressStatus()
+        {
+            try
+            {
+                int value = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "InitialSetupInProgress", 1);
+                return value;
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        public static int getDetectionLevel()
+        {
+            try
+            {
+                int cacheInfo = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static", "detectionLevel", 0);
+                return cacheInfo;
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        public static int getPreventionLevel()
+        {
+            try
+            {
+                int preventLevel = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static", "preventionLevel", 0);
+                return preventLevel;
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        public static int getConfigReloadPercent()
+        {
+            try
+            {
+                int cacheInfo = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "ConfigReloadPercent", 0);
+                return cacheInfo;
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        public static int getConfigDownloadPercent()
+        {
+            try
+            {
+                int cacheInfo = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "ConfigDownloadPercent", 0);
+                return cacheInfo;
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        public static int getFullScanPercent()
+        {
+            try
+            {
+                int fullScanPercent = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "ScanPercent", 0);
+                return fullScanPercent;
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        public static string getIsDisplayEnabled()
+        {
+            try
+            {
+                string display = (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static", "icdisplay", "false");
+                return display;
+            }
+            catch (Exception)
+            {
+                return "false";
+            }
+        }
+
+        public static int getScanCounter()
+        {
+            try
+            {
+                int scanCounterValue = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "Analyzed", 0);
+                return scanCounterValue;
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        public static int getPrevented()
+        {
+            try
+            {
+                int eventAfterMalicious = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "Prevented", 0);
+                return eventAfterMalicious;
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        public static long getLastApplianceSuccessfulResponse()
+        {
+            try
+            {
+                long timestamp = (long)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Network", "LastApplianceSuccessfulResponse", 0L);
+                return timestamp;
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        public static int getScanStatus()
+        {
+            try
+            {
+                int status = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio", "scanStatus", 0);
+                return status;
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        public static bool IsScanRunning()
+        {
+            try
+            {
+                int status = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "IsScanRunning", 0);
+                return status != 0;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        public static string getClientVersion()
+        {
+            try
+            {
+                string version = (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio", "Version", "0.0.0.0");
+                return version;
+            }
+            catch (Exception)
+            {
+                return "";
+            }
+        }
+
+        public static long getScanCompleteTime()
+        {
+            try
+            {
+                long time = (long)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "ScanCompleteTime", 0L);
+                return time;
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        public static bool isAgentEnabled()
+        {
+            try
+            {
+                int enable = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings", "State", 1);
+                return (enable == 1);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        public static bool isFirewallEnabled()
+        {
+            if (!isAgentEnabled())
+            {
+                return false;
+            }
+
+            try
+            {
+                int firewall_enabled = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Management\\Firewall\\Enable", "Enable", 0);
+                return (firewall_enabled != 0);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        public static bool getIsolationStatus()
+        {
+            return isFirewallEnabled();
+        }
+
+        public static long getLastAlertTime()
+        {
+            try
+            {
+                long lastScanTime = (long)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static", "lastAlertTime", 0L);
+                return lastScanTime;
+            }
+            catch (Exception)
+            {
+                return 0L;
+            }
+        }
+
+        public static string[] getActionMalicious()
+        {
+            try
+            {
+                string[] modeSettings = (string[])Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static", "actionMalicious", new string[0]);
+                return modeSettings;
+            }
+            catch (Exception)
+            {
+                return new string[0];
+            }
+        }
+
+        public static bool getPreventExecutionSetting()
+        {
+            string[] actionMaliciousSettings = DeepReg.getActionMalicious();
+
+            foreach (var action in actionMaliciousSettings)
+            {
+                if (action.Contains("PREVENT_EXECUTION"))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        public static string getDApplianceIP()
+        {
+            try
+            {
+                string dApplianceIP = (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Network", "DApplianceIP", "-");
+                return dApplianceIP;
+            }
+            catch (Exception)
+            {
+                return "0.0.0.0";
+            }
+        }
+
+        public static bool getPendingFullScanStatus()
+        {
+            return ((int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio", "isPendingFullScan", 0) == 1);
+        }
+
+        public static bool getBooleanValueFromRegistry(string keyName, string valueName, bool defaultValue)
+        {
+            var defValue = (defaultValue ? "true" : "false");
+
+            try
+            {
+                string cacheInfo = (string)Registry.GetValue(keyName, valueName, defValue);
+                return cacheInfo == "true";
+            }
+            catch (Exception)
+            {
+                return defaultValue;
+            }
+        }
+
+        public static bool getShouldDisplayPopupCustomization()
+        {
+            return getBooleanValueFromRegistry("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static", "shouldDisplayAgentPopupCustomization", false);
+        }
+
+        public static string getPopupCustomizationFirstLine()
+        {
+            try
+            {
+                string cacheInfo = (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static",
+                    "agentPopupCustomizationFirstLine", string.Empty);
+                return cacheInfo;
+            }
+            catch (Exception)
+            {
+                return "";
+            }
+        }
+
+        public static bool getPopupCustomizationFirstLineIsLink()
+        {
+            return getBooleanValueFromRegistry("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static",
+                    "agentPopupCustomizationFirstLineIsLink", false);
+        }
+
+        public static string getPopupCustomizationSecondLine()
+        {
+            try
+            {
+                string cacheInfo = (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static",
+                    "agentPopupCustomizationSecondLine", string.Empty);
+                return cacheInfo;
+            }
+            catch (Exception)
+            {
+                return "";
+            }
+        }
+
+        public static bool getPopupCustomizationSecondLineIsLink()
+        {
+            return getBooleanValueFromRegistry("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static",
+                    "agentPopupCustomizationSecondLineIsLink", false);
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+
+namespace GartaRio.Utils
+{
+    class Utils
+    {
+        public static string formatFilePath(string filePath, int maxAllowedLength)
+        {
+            int halfDisiredLength = maxAllowedLength / 2;
+            string ret = filePath;
+
+            filePath = filePath.Replace("\n", "");
+            filePath = filePath.Replace("\t", "");
+            filePath = filePath.Replace("\r", "");
+
+            if (filePath.Length > maxAllowedLength)
+            {
+                ret = filePath.Substring(0, halfDisiredLength) +
+                      "..." +
+                      filePath.Substring((filePath.Length - (halfDisiredLength)), halfDisiredLength);
+            }
+
+            return ret;
+        }
+
+        public static string formatStringSuffix(string str, int maxAllowedLength)
+        {
+
+            string ret = str;
+
+            if (ret.Length > maxAllowedLength)
+            {
+                ret = str.Substring(0, maxAllowedLength);
+                ret += "...";
+            }
+
+            return ret;
+        }
+    }
+}
