@@ -18,5 +18,6 @@ public enum SetupInProgressState: int{
     ConfigDownloadError,
     WaitingToValidateToken,
     SetupErrorTokenIsInvalid,
-    Pending
+    Pending,
+    SetupReloadedSuccess
 }

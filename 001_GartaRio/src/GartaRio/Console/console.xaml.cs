@@ -10,9 +10,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using DeepNotifyIcon = System.Windows.Forms.NotifyIcon;
 using GartaRio.Languages;
-using GartaRio.Console.Models;
 using GartaRio.Console.Tabs;
-using GartaRio.Interfaces;
 using GartaRio.Utils;
 namespace GartaRio.Console
 {

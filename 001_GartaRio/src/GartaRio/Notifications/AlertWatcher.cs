@@ -83,7 +83,7 @@ namespace GartaRio.Notifications
                     // number matches no branch and is ignored.
                     AlertTypes type = (AlertTypes)(Enum.ToObject(typeof(AlertTypes), apiAlert.Type));
 
-                    if (type == AlertTypes.Malware)
+                    if (type == AlertTypes.MalwarePrevented)
                     {
                         // EventInfo must already hold the concrete type matching Type. Any
                         // mismatch throws InvalidCastException, which stops the watcher thread.
@@ -247,7 +247,7 @@ namespace GartaRio.Notifications
             
             // For DDE-classified files the Reason value overrides the reported file type shown in
             // the notice.
-            if (alert.Reason == (Int64)global::FileClassificationMethod.DDEType)
+            if (alert.Reason == (Int64)ClassificationReason.MALICIOUS_DDE)
             {
                 fileType = FileType.DDEFileType.ToString();
             }
@@ -288,7 +288,7 @@ namespace GartaRio.Notifications
             if (!MainWindow.g_displayUI) { return; }
             MainWindow.g_notificationWindow.Dispatcher.BeginInvoke(new System.Action(() =>
             {
-                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(cmdLine, (uint)DetectMetodType.MaliciousPowershellExec);
+                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(cmdLine, (uint)DetectMetodType.MaliciousPowershell);
             }));
         }
 
@@ -298,7 +298,7 @@ namespace GartaRio.Notifications
             if (!MainWindow.g_displayUI) { return; }
             MainWindow.g_notificationWindow.Dispatcher.BeginInvoke(new System.Action(() =>
             {
-                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(cmdLine, (uint)DetectMetodType.MaliciousJavascriptExec);
+                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(cmdLine, (uint)DetectMetodType.MaliciousJavascript);
             }));
         }
 
@@ -308,7 +308,7 @@ namespace GartaRio.Notifications
             if (!MainWindow.g_displayUI) { return; }
             MainWindow.g_notificationWindow.Dispatcher.BeginInvoke(new System.Action(() =>
             {
-                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(cmdLine, (uint)DetectMetodType.SuspiciousPowershellExec);
+                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(cmdLine, (uint)DetectMetodType.SuspiciousPowershell);
             }));
         }
 
@@ -318,7 +318,7 @@ namespace GartaRio.Notifications
             if (!MainWindow.g_displayUI) { return; }
             MainWindow.g_notificationWindow.Dispatcher.BeginInvoke(new System.Action(() =>
             {
-                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(cmdLine, (uint)DetectMetodType.SuspiciousScriptControlExec);
+                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(cmdLine, (uint)DetectMetodType.SuspiciousScriptControl);
             }));
         }
 
@@ -328,7 +328,7 @@ namespace GartaRio.Notifications
             if (!MainWindow.g_displayUI) { return; }
             MainWindow.g_notificationWindow.Dispatcher.BeginInvoke(new System.Action(() =>
             {
-                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(path, (uint)DetectMetodType.CodeInjection);
+                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(path, (uint)DetectMetodType.Injection);
             }));
         }
 
@@ -348,7 +348,7 @@ namespace GartaRio.Notifications
             if (!MainWindow.g_displayUI) { return; }
             MainWindow.g_notificationWindow.Dispatcher.BeginInvoke(new System.Action(() =>
             {
-                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(path, (uint)DetectMetodType.AmsiBypassPrevented);
+                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(path, (uint)DetectMetodType.AmsiBypass);
             }));
         }
 
@@ -358,7 +358,7 @@ namespace GartaRio.Notifications
             if (!MainWindow.g_displayUI) { return; }
             MainWindow.g_notificationWindow.Dispatcher.BeginInvoke(new System.Action(() =>
             {
-                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(path, (uint)DetectMetodType.DotnetReflectivePrevented);
+                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(path, (uint)DetectMetodType.DotnetReflective);
             }));
         }
 
@@ -368,7 +368,7 @@ namespace GartaRio.Notifications
             if (!MainWindow.g_displayUI) { return; }
             MainWindow.g_notificationWindow.Dispatcher.BeginInvoke(new System.Action(() =>
             {
-                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(path, (uint)DetectMetodType.ReflectivePEPrevented);
+                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(path, (uint)DetectMetodType.ReflectivePE);
             }));
         }
 
@@ -378,7 +378,7 @@ namespace GartaRio.Notifications
             if (!MainWindow.g_displayUI) { return; }
             MainWindow.g_notificationWindow.Dispatcher.BeginInvoke(new System.Action(() =>
             {
-                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(path, (uint)DetectMetodType.DirectSyscallPrevented);
+                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(path, (uint)DetectMetodType.DirectSyscall);
             }));
         }
 
@@ -408,7 +408,7 @@ namespace GartaRio.Notifications
             if (!MainWindow.g_displayUI) { return; }
             MainWindow.g_notificationWindow.Dispatcher.BeginInvoke(new System.Action(() =>
             {
-                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(path, (uint)DetectMetodType.MemoryScanningPrevented);
+                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(path, (uint)DetectMetodType.Memoryscanning);
             }));
         }
 
@@ -418,7 +418,7 @@ namespace GartaRio.Notifications
             if (!MainWindow.g_displayUI) { return; }
             MainWindow.g_notificationWindow.Dispatcher.BeginInvoke(new System.Action(() =>
             {
-                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(path, (uint)DetectMetodType.ProcessTamperingPrevented);
+                MainWindow.g_notificationWindow.addBehaviouralAnalysisNotification(path, (uint)DetectMetodType.ProcessTampering);
             }));
         }
 
