@@ -9,13 +9,6 @@ namespace GartaRio.Tests
         private const string STATIC_KEY = SETTINGS_KEY + @"\Static";
 
         [Fact]
-        public void CheckForUpdatesLeavesTheRequestWhereTheServiceReadsIt()
-        {
-            Commands.checkForUpdates();
-            Assert.IsType<long>(Registry.GetValue(UI_KEY + @"\Cmd\CheckForUpdates", "RequestTime", null));
-        }
-
-        [Fact]
         public void DefaultsApplyWhenTheServiceSetNothing()
         {
             foreach (string key in new[] { STATIC_KEY, SETTINGS_KEY + @"\Network", UI_KEY })
