@@ -25,7 +25,6 @@ namespace GartaRio.Notifications
         /// </summary>
         private static Dictionary<DetectMetodType, ThreatTypeIdentifier> m_detectMethodToThreatType = new Dictionary<DetectMetodType, ThreatTypeIdentifier>()
         {
-            {DetectMetodType.Brain, ThreatTypeIdentifier.Virus},
             {DetectMetodType.Injection, ThreatTypeIdentifier.CodeInjection},
             {DetectMetodType.AutomaticHuntingRemediated, ThreatTypeIdentifier.AutomaticHunting}
         };
