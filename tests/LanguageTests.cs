@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using GartaRio.Languages;
+using Newtonsoft.Json.Linq;
 using RpcClientLib;
 using Xunit;
 
@@ -47,13 +48,17 @@ namespace GartaRio.Tests
         }
 
         /// <summary>
-        /// Every language of the picker's table loads every English key, and keeps each {0}.
+        /// Every language of the picker's table loads every English key, and keeps each {0}. Each
+        /// status the tray shows fits NotifyIcon's 63 characters with a version of 15.
         /// </summary>
         [Fact]
         public void EveryLanguageHoldsEveryEnglishKey()
         {
             var englishKeys = XDocument.Load(Path.Combine(Paths.LANGUAGE_FOLDER, "en", "lang.xml")).Root.Elements("data")
                 .ToDictionary(data => data.Attribute("name").Value, data => data.Element("value").Value);
+            string trayHoverText = (string)JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "settings.json")))["TrayHoverText"];
+            string[] trayStatuses = { "HomeTitleSystemIsDisabled", "HomeTitleNetworkIsolationEnabled", "HomeTitleSetupError",
+                                      "HomeTitleWaitingToValidateToken", "HomeTitleSetupInProgress", "HomeTitleSystemIsProtected" };
 
             foreach (LanguageId language in Enum.GetValues(typeof(LanguageId)))
             {
@@ -64,6 +69,11 @@ namespace GartaRio.Tests
                     string text = picker.GetString(key.Key);
                     Assert.True(text != "Unknown String", picker.getName() + " lacks " + key.Key);
                     Assert.Equal(key.Value.Contains("{0}"), String.Format(text, "\u0001").Contains("\u0001"));
+                }
+                foreach (string status in trayStatuses)
+                {
+                    string trayText = String.Format("{0} {1} | {2}", trayHoverText, "255.255.255.255", picker.GetString(status));
+                    Assert.True(trayText.Length <= 63, picker.getName() + "'s tray text is too long: " + trayText);
                 }
             }
         }

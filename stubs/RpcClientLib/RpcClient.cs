@@ -3,6 +3,7 @@
 // the values that GartaRio's DeepReg reads back, so what it writes is what the UI later shows. The
 // service stand-in (stubs/Service) fills the alert log that getAlertLogUtc reads.
 using System;
+using System.IO;
 using System.Linq;
 using Microsoft.Win32;
 using Newtonsoft.Json;
@@ -27,10 +28,20 @@ namespace RpcClientLib
         /// The service's alert log under UI_KEY: a JSON array of alerts in AlertJson's shape.
         /// </summary>
         public const string ALERT_LOG_VALUE = "AlertLog";
+        /// <summary>
+        /// Where the service collects its logs: GartaRio's Paths.PROGRAM_DATA_FOLDER\logs, which its
+        /// collect logs command opens.
+        /// </summary>
+        public const string LOGS_FOLDER = @"C:\ProgramData\Pridevio\logs";
 
+        /// <summary>
+        /// Records the request and collects the log this stand-in holds, the alert log, into LOGS_FOLDER.
+        /// </summary>
         public static void setCollectLogsCommand()
         {
             setCommand(UI_COLLECT_LOGS_COMMAND);
+            Directory.CreateDirectory(LOGS_FOLDER);
+            File.WriteAllText(Path.Combine(LOGS_FOLDER, ALERT_LOG_VALUE + ".json"), Registry.GetValue(UI_KEY, ALERT_LOG_VALUE, null) as string ?? "[]");
         }
 
         public static void setCheckForUpdatesCommand()
