@@ -1,6 +1,7 @@
 // Stand-in for the protection service's part at GartaRio's start, which can't be had here (a small
 // console program, run on Windows as administrator before GartaRio.exe). At its start it sets the
-// agent's state to enabled (State = 1 under Settings), and it creates the two named events that
+// agent's state to enabled (State = 1 under Settings) and the display setting to "true" (icdisplay
+// under Settings\Static, without which GartaRio ends), and it creates the two named events that
 // GartaRio waits on and keeps them while it runs:
 // - an empty line signals the display event, so GartaRio shows its console;
 // - a line holding one alert as JSON, such as {"type":0,"extraData":"{\"path\":\"C%3A%5Ca.exe\"}"},
@@ -25,6 +26,7 @@ namespace ServiceStandIn
         static void Main()
         {
             Registry.SetValue(RpcClient.SETTINGS_KEY, "State", 1, RegistryValueKind.DWord);
+            Registry.SetValue(STATIC_SETTINGS_KEY, "icdisplay", "true");
             var stopEvent = new EventWaitHandle(false, EventResetMode.ManualReset, UI_STOP_EVENT_NAME);
             var displayEvent = new EventWaitHandle(false, EventResetMode.ManualReset, UI_DISPLAY_EVENT_NAME);
             System.Console.WriteLine("Empty line: show the console; a JSON line: raise that alert; quit: stop.");

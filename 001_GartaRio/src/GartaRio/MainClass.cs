@@ -199,6 +199,7 @@ namespace GartaRio
                 Environment.Exit(0);
             });
             
+            terminationThread.IsBackground = true;
             terminationThread.Start();
         }
 

@@ -47,8 +47,8 @@ namespace GartaRio
             g_Console = new Console.Console();
             g_Console.init();
 
-            // The process ends when the display flag reads exactly "true".
-            if (getIsDisplayEnabled() == "true")
+            // The process ends unless the display flag reads exactly "true".
+            if (getIsDisplayEnabled() != "true")
             {
                 Process.GetCurrentProcess().Kill();
             }

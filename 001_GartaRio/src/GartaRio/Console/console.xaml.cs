@@ -167,12 +167,14 @@ namespace GartaRio.Console
             initTabsContainer();
             initControls();
 
-            // These are foreground threads that never exit. The window cancels its own closing, so
+            // These are background threads that never exit. The window cancels its own closing, so
             // they live until the process ends.
             m_updateThreadFrequant = new System.Threading.Thread(updateRoutineFrequant);
+            m_updateThreadFrequant.IsBackground = true;
             m_updateThreadFrequant.Start();
 
             m_updateThreadNonFrequant = new System.Threading.Thread(updateRoutineNonFrequant);
+            m_updateThreadNonFrequant.IsBackground = true;
             m_updateThreadNonFrequant.Start();
         }
 
@@ -535,7 +537,7 @@ namespace GartaRio.Console
                         m_language = newLanguaguePickedValue;
                     }
 
-                    if (DeepReg.getIsDisplayEnabled() == "true")
+                    if (DeepReg.getIsDisplayEnabled() != "true")
                     {
                         Process.GetCurrentProcess().Kill();
                     }

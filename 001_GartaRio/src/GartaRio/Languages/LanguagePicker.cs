@@ -114,7 +114,7 @@ namespace GartaRio.Languages
         {
             m_stringtList.Clear();
             XmlReaderSettings m_xmlTransformSettings = new XmlReaderSettings();
-            XmlReader xmlTransformReader = XmlReader.Create(langFilePath, m_xmlTransformSettings);
+            using XmlReader xmlTransformReader = XmlReader.Create(langFilePath, m_xmlTransformSettings);
             xmlTransformReader.MoveToContent();
             while (xmlTransformReader.Read())
             {

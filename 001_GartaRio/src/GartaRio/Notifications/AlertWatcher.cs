@@ -21,9 +21,10 @@ namespace GartaRio.Notifications
 
         public AlertWatcher()
         {
-            // The thread is started from the constructor and is not marked as background. Creating
-            // the object starts polling that never ends.
+            // The thread is started from the constructor and is marked as background. Creating
+            // the object starts polling that ends with the process.
             m_alertWatchingThread = new Thread(threadStart);
+            m_alertWatchingThread.IsBackground = true;
             m_alertWatchingThread.Start();
         }
 
@@ -506,9 +507,11 @@ namespace GartaRio.Notifications
 
         private void updateTrayCheckForUpdateText(AlertTypes alertType)
         {
-            // Called on the watcher thread. Any needed marshalling has to happen inside the tray's
-            // onUpdate.
-            MainWindow.g_tray.onUpdate(alertType);
+            // Called on the watcher thread; the tray's menu is changed on the UI thread.
+            MainWindow.g_Console.Dispatcher.BeginInvoke(new System.Action(() =>
+            {
+                MainWindow.g_tray.onUpdate(alertType);
+            }));
         }
 
     }

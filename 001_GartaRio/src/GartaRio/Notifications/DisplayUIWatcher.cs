@@ -17,6 +17,7 @@ namespace GartaRio.Notifications
         public DisplayUIWatcher()
         {
             m_displayUIWatchingThread = new Thread(threadStart);
+            m_displayUIWatchingThread.IsBackground = true;
             m_displayUIWatchingThread.Start();
         }       
 
@@ -26,13 +27,15 @@ namespace GartaRio.Notifications
             {
                 try
                 {
-                    // The event is opened again on each pass. If it does not exist yet, this
-                    // throws and the loop waits a second before trying again.
+                    // The event is opened again on each pass and closed once it is reset. If it
+                    // does not exist yet, this throws and the loop waits a second before trying
+                    // again.
                     EventWaitHandle displayEventHandle = EventWaitHandle.OpenExisting(Consts.UI_DISPLAY_EVENT_NAME);
                     displayEventHandle.WaitOne();
                     // Resetting clears the event, in case it was created as manual-reset, so one
                     // signal shows the window only once.
                     displayEventHandle.Reset();
+                    displayEventHandle.Dispose();
 
                     // IsVisible is read off the UI thread here.
                     if (!MainWindow.g_Console.IsVisible)

@@ -2,6 +2,7 @@ using GartaRio.Languages;
 using GartaRio.Utils;
 using DeepUIUtils;
 using System;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Interop;
 using System.Timers;
@@ -39,6 +40,7 @@ namespace GartaRio.Tray
         {
             init();
             m_updateThread = new Thread(updateThread);
+            m_updateThread.IsBackground = true;
             m_updateThread.Start();
         }
 
@@ -76,6 +78,7 @@ namespace GartaRio.Tray
 
         private void SetTimerForTrayCheckForUpdateTextReset()
         {
+            checkForUpdateTimer?.Dispose();
             checkForUpdateTimer = new System.Timers.Timer(5000); // reset the menu text after 5 seconds
             checkForUpdateTimer.Elapsed += new ElapsedEventHandler(OnTimedEvent);
             checkForUpdateTimer.AutoReset = false; // fire only once
@@ -84,11 +87,14 @@ namespace GartaRio.Tray
 
         private void OnTimedEvent(Object source, ElapsedEventArgs e)
         {
-            checkForUpdateTextEnabled();
-            checkForUpdate.Text = LanguagePicker.getLanguage().GetString("SettingsButtonCheckForUpdates");
-            m_checkForUpdateText = "SettingsButtonCheckForUpdates";
-            checkForUpdateTimer.Stop();
-            checkForUpdateTimer.Dispose();
+            MainWindow.g_Console.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                checkForUpdateTextEnabled();
+                checkForUpdate.Text = LanguagePicker.getLanguage().GetString("SettingsButtonCheckForUpdates");
+                m_checkForUpdateText = "SettingsButtonCheckForUpdates";
+            }));
+            ((System.Timers.Timer)source).Stop();
+            ((System.Timers.Timer)source).Dispose();
         }
 
         public void reload()
@@ -219,6 +225,7 @@ namespace GartaRio.Tray
             Commands.checkForUpdates();
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void setTrayIconAndText()
         {
             int initialSetupInProgressStatus = DeepReg.getInitialSetupInProgressStatus();
@@ -260,7 +267,9 @@ namespace GartaRio.Tray
 
             agentStatus.Text = m_statusText;
             string displayName = ThemeSettingsManager.Instance.Settings.TrayHoverText;
-            m_tray.Text = String.Format("{0} {1} | {2}", displayName, DeepReg.getClientVersion(), m_statusText);
+            string trayText = String.Format("{0} {1} | {2}", displayName, DeepReg.getClientVersion(), m_statusText);
+            // The notify icon takes at most 63 characters.
+            m_tray.Text = trayText.Length > 63 ? trayText.Substring(0, 63) : trayText;
         }
 
         public void checkForUpdateTextDisabled()

@@ -45,16 +45,22 @@ namespace GartaRio.Utils
 
         /// <summary>
         /// Takes the oldest item, giving first-in first-out order. The caller must check getSize
-        /// first, since an empty list throws while the mutex is still held.
+        /// first, since an empty list throws; the mutex is released either way.
         /// </summary>
         public T remove()
         {
             
             this.m_lock.WaitOne();
-            T obj = this.m_list[0];
-            this.m_list.RemoveAt(0);
-            this.m_lock.ReleaseMutex();
-            return obj;
+            try
+            {
+                T obj = this.m_list[0];
+                this.m_list.RemoveAt(0);
+                return obj;
+            }
+            finally
+            {
+                this.m_lock.ReleaseMutex();
+            }
         }
 
         public int getSize()

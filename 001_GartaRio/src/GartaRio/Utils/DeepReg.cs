@@ -267,7 +267,7 @@ namespace GartaRio.Utils
             try
             {
                 string[] modeSettings = (string[])Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static", "actionMalicious", new string[0]);
-                return modeSettings;
+                return modeSettings ?? new string[0];
             }
             catch (Exception)
             {
@@ -304,7 +304,14 @@ namespace GartaRio.Utils
 
         public static bool getPendingFullScanStatus()
         {
-            return ((int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio", "isPendingFullScan", 0) == 1);
+            try
+            {
+                return ((int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio", "isPendingFullScan", 0) == 1);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         public static bool getBooleanValueFromRegistry(string keyName, string valueName, bool defaultValue)

@@ -63,7 +63,7 @@ namespace GartaRio.Utils
                     int ptype = 0;
                     byte[] data = new byte[dataSize * 2];
                     if (RegQueryValueEx(hKey, valueName, IntPtr.Zero, out ptype, data, ref dataSize) == 0)
-                        value = Encoding.Unicode.GetString(data, 0, dataSize - 2); // -2 to cut the nul terminator
+                        value = Encoding.Unicode.GetString(data, 0, dataSize).TrimEnd('\0'); // cut the nul terminator
 
                 }
                 RegCloseKey(hKey);

@@ -7,11 +7,11 @@ namespace GartaRio.Utils
         public static string formatFilePath(string filePath, int maxAllowedLength)
         {
             int halfDisiredLength = maxAllowedLength / 2;
-            string ret = filePath;
 
             filePath = filePath.Replace("\n", "");
             filePath = filePath.Replace("\t", "");
             filePath = filePath.Replace("\r", "");
+            string ret = filePath;
 
             if (filePath.Length > maxAllowedLength)
             {

@@ -84,8 +84,11 @@ namespace WizardInstaller.Languages
             m_stringtList.Clear();
 
             // read file and convert from json to object
-            StreamReader reader = new StreamReader(langFileStream);
-            string content = reader.ReadToEnd();
+            string content;
+            using (StreamReader reader = new StreamReader(langFileStream))
+            {
+                content = reader.ReadToEnd();
+            }
             // This replaces the dictionary. Every JSON value must be a string, or deserialization
             // fails.
             m_stringtList = new JavaScriptSerializer().Deserialize<Dictionary<string, string>>(content);

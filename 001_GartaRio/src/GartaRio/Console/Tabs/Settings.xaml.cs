@@ -201,6 +201,7 @@ namespace GartaRio.Console.Tabs
         /// </summary>
         private void SetTimerForUpdateButtonTextReset()
         {
+            checkForUpdateTimer?.Dispose();
             checkForUpdateTimer = new System.Timers.Timer(5000);
             
             checkForUpdateTimer.Elapsed += OnTimedEvent;
@@ -211,7 +212,7 @@ namespace GartaRio.Console.Tabs
 
         /// <summary>
         /// Elapsed runs on a thread-pool thread, so the button reset is marshalled to the UI
-        /// thread. Stop and Dispose act on the static field, which may already hold a newer timer.
+        /// thread. Stop and Dispose act on the timer that fired, not on the static field.
         /// </summary>
         private void OnTimedEvent(Object source, System.Timers.ElapsedEventArgs e)
         {
@@ -220,8 +221,8 @@ namespace GartaRio.Console.Tabs
                 resetTextButtonCheckForUpdate();
             }));
 
-            checkForUpdateTimer.Stop();
-            checkForUpdateTimer.Dispose();
+            ((System.Timers.Timer)source).Stop();
+            ((System.Timers.Timer)source).Dispose();
         }
 
         /// <summary>
