@@ -35,11 +35,10 @@ namespace GartaRio
             InitializeComponent();
             g_mainWindow = this;
 
-            // Reports whether this call created the mutex, in spite of its name.
-            Boolean existed;
-            m_mutex = new Mutex(false, "Local\\GartaRioMutex" , out existed);
+            Boolean createdNew;
+            m_mutex = new Mutex(false, "Local\\GartaRioMutex" , out createdNew);
             // The mutex already existed, so another instance is running and this process ends.
-            if(!existed)
+            if(!createdNew)
             {
                 Process.GetCurrentProcess().Kill();
             }

@@ -525,16 +525,16 @@ namespace GartaRio.Console
             {
                 try
                 {
-                    int newLanguaguePickedValue = DeepReg.getLanguage();
+                    int newLanguagePickedValue = DeepReg.getLanguage();
                     // Negative values are treated as "no language set" and ignored.
-                    bool isNewLanguage = (0 <= newLanguaguePickedValue) && (newLanguaguePickedValue != m_language);
+                    bool isNewLanguage = (0 <= newLanguagePickedValue) && (newLanguagePickedValue != m_language);
 
                     if (isNewLanguage)
                     {
                         MainWindow.g_Console.Dispatcher.BeginInvoke((Action)(() => MainWindow.g_mainWindow.checkAndApplyLanguage()));
                         // Updated after queueing so that the apply runs once per change, even
                         // while the dispatcher is busy.
-                        m_language = newLanguaguePickedValue;
+                        m_language = newLanguagePickedValue;
                     }
 
                     if (DeepReg.getIsDisplayEnabled() != "true")
@@ -775,15 +775,15 @@ namespace GartaRio.Console
         }
         static bool isAgentEnabled()
         {
-            bool enHandling = false;
+            bool isEnabled = false;
             try
             {
-                enHandling = RpcClientLib.RpcClient.isEnabled(m_policy, false);
+                isEnabled = RpcClientLib.RpcClient.isEnabled(m_policy, false);
             }
             catch
             {
             }
-            return enHandling;
+            return isEnabled;
         }
         static private bool isStateProtected()
         {

@@ -43,7 +43,7 @@ namespace GartaRio.Languages
         /// initStringList builds the path from it.
         /// </summary>
         private string m_language = getLanguageSelectionName();
-        private Dictionary<string, string> m_stringtList = new Dictionary<string, string>();
+        private Dictionary<string, string> m_stringList = new Dictionary<string, string>();
 
         private static LanguagePicker m_currentView;
 
@@ -91,9 +91,9 @@ namespace GartaRio.Languages
 
         public string GetString(string name)
         {
-            if (m_stringtList.ContainsKey(name))
+            if (m_stringList.ContainsKey(name))
             {
-                return m_stringtList[name];
+                return m_stringList[name];
             }
             // Missing keys return placeholder text instead of throwing, so absent translations
             // show up visibly in the UI.
@@ -112,22 +112,22 @@ namespace GartaRio.Languages
 
         private void initStringList(string langFilePath)
         {
-            m_stringtList.Clear();
-            XmlReaderSettings m_xmlTransformSettings = new XmlReaderSettings();
-            using XmlReader xmlTransformReader = XmlReader.Create(langFilePath, m_xmlTransformSettings);
-            xmlTransformReader.MoveToContent();
-            while (xmlTransformReader.Read())
+            m_stringList.Clear();
+            XmlReaderSettings xmlReaderSettings = new XmlReaderSettings();
+            using XmlReader xmlReader = XmlReader.Create(langFilePath, xmlReaderSettings);
+            xmlReader.MoveToContent();
+            while (xmlReader.Read())
             {
-                if ((xmlTransformReader.NodeType == XmlNodeType.Element) && (xmlTransformReader.Name == "data"))
+                if ((xmlReader.NodeType == XmlNodeType.Element) && (xmlReader.Name == "data"))
                 {
                     try
                     {
-                        KeyValuePair<string, string> item = parseItem(xmlTransformReader);
+                        KeyValuePair<string, string> item = parseItem(xmlReader);
                         // The first entry for a key wins; later duplicates in the file are
                         // ignored.
-                        if (!m_stringtList.ContainsKey(item.Key))
+                        if (!m_stringList.ContainsKey(item.Key))
                         {
-                            m_stringtList.Add(item.Key, item.Value);
+                            m_stringList.Add(item.Key, item.Value);
                         }
                     }
                     catch (Exception)

@@ -47,10 +47,10 @@ namespace GartaRio.Notifications
             while (true)
             {
                 lastReceivedAlertEventTime = DeepReg.getLastAlertTime();
-                // True means nothing newer than what has already been fetched. The name reads as
-                // the opposite, so the branch below is the idle case.
-                bool b_isNewNotification = lastReceivedAlertEventTime <= utcTimestampAlert;
-                if (b_isNewNotification)
+                // True means nothing newer than what has already been fetched, so the branch below
+                // is the idle case.
+                bool b_noNewNotification = lastReceivedAlertEventTime <= utcTimestampAlert;
+                if (b_noNewNotification)
                 {
                     /* No notification in the watching, sleeping for 1 seconds before checking if any new notifications. */
                     Thread.Sleep(1000);

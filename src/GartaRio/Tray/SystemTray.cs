@@ -217,10 +217,10 @@ namespace GartaRio.Tray
             System.Windows.Forms.MenuItem item = (System.Windows.Forms.MenuItem)sender;
 
             checkForUpdateTextDisabled();
-            Console.Tabs.Settings settinsTab = Console.Console.g_SettingsTab;
+            Console.Tabs.Settings settingsTab = Console.Console.g_SettingsTab;
             MainWindow.g_Console.Dispatcher.BeginInvoke(new Action(() =>
             {
-                settinsTab.buttonCheckForUpdatesFromTray();
+                settingsTab.buttonCheckForUpdatesFromTray();
             }));
             Commands.checkForUpdates();
         }

@@ -6,7 +6,7 @@ namespace GartaRio.Utils
     {
         public static string formatFilePath(string filePath, int maxAllowedLength)
         {
-            int halfDisiredLength = maxAllowedLength / 2;
+            int halfDesiredLength = maxAllowedLength / 2;
 
             filePath = filePath.Replace("\n", "");
             filePath = filePath.Replace("\t", "");
@@ -15,9 +15,9 @@ namespace GartaRio.Utils
 
             if (filePath.Length > maxAllowedLength)
             {
-                ret = filePath.Substring(0, halfDisiredLength) +
+                ret = filePath.Substring(0, halfDesiredLength) +
                       "..." +
-                      filePath.Substring((filePath.Length - (halfDisiredLength)), halfDisiredLength);
+                      filePath.Substring((filePath.Length - (halfDesiredLength)), halfDesiredLength);
             }
 
             return ret;

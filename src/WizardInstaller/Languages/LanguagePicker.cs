@@ -20,7 +20,7 @@ namespace WizardInstaller.Languages
         /// constructor picks the language file.
         /// </summary>
         private string m_language = getOSLanguageName();
-        private Dictionary<string, string> m_stringtList = new Dictionary<string, string>();
+        private Dictionary<string, string> m_stringList = new Dictionary<string, string>();
 
         private static LanguagePicker m_currentView;
         private const string DEFAULT_LANG_FILE = "en.json";
@@ -69,9 +69,9 @@ namespace WizardInstaller.Languages
 
         public string GetString(string name)
         {
-            if (m_stringtList.ContainsKey(name))
+            if (m_stringList.ContainsKey(name))
             {
-                return m_stringtList[name];
+                return m_stringList[name];
             }
 
             // Unknown keys show this placeholder instead of throwing, so a missing translation is
@@ -81,7 +81,7 @@ namespace WizardInstaller.Languages
 
         private void initStringList(Stream langFileStream)
         {
-            m_stringtList.Clear();
+            m_stringList.Clear();
 
             // read file and convert from json to object
             string content;
@@ -91,7 +91,7 @@ namespace WizardInstaller.Languages
             }
             // This replaces the dictionary. Every JSON value must be a string, or deserialization
             // fails.
-            m_stringtList = new JavaScriptSerializer().Deserialize<Dictionary<string, string>>(content);
+            m_stringList = new JavaScriptSerializer().Deserialize<Dictionary<string, string>>(content);
         }
     }
 }

@@ -260,7 +260,7 @@ namespace GartaRio.Console.Tabs
             detailsStatusText.Text = text;
         }
 
-        private void clearSubDetailsStatisText()
+        private void clearSubDetailsStatusText()
         {
             subDetailsStatusText.Text = "";
         }
