@@ -23,111 +23,109 @@ namespace GartaRio
             StartupUri = new Uri("MainWindow.xaml", UriKind.Relative);
         }
 
-        [DebuggerNonUserCode()]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
         private static void LoadTheme()
         {
             
             Application.Current.Resources["SeparatorBrush"] = 
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.SeparatorBrush);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.SeparatorBrush);
 
             Application.Current.Resources["BackgroundBrush"] = 
-                (SolidColorBrush)new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.BackgroundBrush);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.BackgroundBrush);
 
             Application.Current.Resources["BorderBrush"] =
-                (SolidColorBrush)new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.BorderBrush);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.BorderBrush);
 
             Application.Current.Resources["PopupBackgroundBrush"] =
-                (SolidColorBrush)new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.PopupBackgroundBrush);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.PopupBackgroundBrush);
 
             Application.Current.Resources["ProgressBarBackground"] =
-                (SolidColorBrush)new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ProgressBarBackground);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ProgressBarBackground);
             
             Application.Current.Resources["ProgressBarForeground"] =
-                (SolidColorBrush)new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ProgressBarForeground);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ProgressBarForeground);
 
             Application.Current.Resources["MainStatusBrush"] =
-                (SolidColorBrush)new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.MainStatusBrush);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.MainStatusBrush);
 
             Application.Current.Resources["TooltipBackgroundBrush"] =
-                (SolidColorBrush)new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.TooltipBackgroundBrush);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.TooltipBackgroundBrush);
 
             Application.Current.Resources["FooterBrush"] =
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.FooterBrush);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.FooterBrush);
 
             Application.Current.Resources["PreventedBrush"] =
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.PreventedBrush);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.PreventedBrush);
 
             Application.Current.Resources["NotificationBrush"] =
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.NotificationBrush);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.NotificationBrush);
 
             Application.Current.Resources["OperationSucceedBrush"] =
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.OperationSucceedBrush);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.OperationSucceedBrush);
 
             Application.Current.Resources["InfoTextBrush"] =
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.InfoTextBrush);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.InfoTextBrush);
 
             Application.Current.Resources["InfoHeadlineBrush"] = 
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.InfoHeadlineBrush);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.InfoHeadlineBrush);
 
             Application.Current.Resources["StaticTextBrush"] = 
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.StaticTextBrush);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.StaticTextBrush);
 
             Application.Current.Resources["DynamicTextBrush"] = 
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.DynamicTextBrush);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.DynamicTextBrush);
 
             Application.Current.Resources["FooterText_Foreground"] = 
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.FooterText_Foreground);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.FooterText_Foreground);
 
             Application.Current.Resources["ButtonBackgroundOnHover"] = 
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ButtonBackgroundOnHover);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ButtonBackgroundOnHover);
 
             Application.Current.Resources["SettingsButton_Foreground"] = 
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.SettingsButton_Foreground);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.SettingsButton_Foreground);
 
             Application.Current.Resources["SettingsButton_PressedForeground"] = 
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.SettingsButton_PressedForeground);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.SettingsButton_PressedForeground);
 
             Application.Current.Resources["ComboBox_ForegroundBrush"] = 
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ComboBox_ForegroundBrush);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ComboBox_ForegroundBrush);
 
             Application.Current.Resources["ComboBox_HighlightedBrush"] = 
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ComboBox_HighlightedBrush);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ComboBox_HighlightedBrush);
 
             Application.Current.Resources["ComboBox_Background"] = 
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ComboBox_Background);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ComboBox_Background);
             Application.Current.Resources["ComboBox_BorderBackground"] =
-                (SolidColorBrush)new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ComboBox_BorderBackground);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ComboBox_BorderBackground);
             Application.Current.Resources["ComboBox_ArrowBackground"] =
-                (SolidColorBrush)new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ComboBox_ArrowBackground);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ComboBox_ArrowBackground);
 
             Application.Current.Resources["TabUnderline"] = 
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.TabUnderline);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.TabUnderline);
 
             Application.Current.Resources["ConsoleButton_Foreground"] = 
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ConsoleButton_Foreground);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ConsoleButton_Foreground);
             Application.Current.Resources["ConsoleButton_MouseOverForeground"] =
-               (SolidColorBrush)new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ConsoleButton_MouseOverForeground);
+               new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ConsoleButton_MouseOverForeground);
             Application.Current.Resources["ConsoleButton_IsFocus_Foreground"] =
-              (SolidColorBrush)new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ConsoleButton_IsFocus_Foreground);
+              new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ConsoleButton_IsFocus_Foreground);
             Application.Current.Resources["ConsoleButton_IsNotFocus_Foreground"] =
-              (SolidColorBrush)new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ConsoleButton_IsNotFocus_Foreground);
+              new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.ConsoleButton_IsNotFocus_Foreground);
 
             Application.Current.Resources["UpToDateText_Foreground"] = 
-                (SolidColorBrush) new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.UpToDateText_Foreground);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.UpToDateText_Foreground);
             
             Application.Current.Resources["UpdateFailed_Foreground"] =
-                (SolidColorBrush)new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.UpdateFailed_Foreground);
+                new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.UpdateFailed_Foreground);
             
             Application.Current.Resources["DownloadingUpdates_Foreground"] =
-              (SolidColorBrush)new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.DownloadingUpdates_Foreground);
+              new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.DownloadingUpdates_Foreground);
 
             Application.Current.Resources["RoundButtonTemplate_Foreground"] =
-              (SolidColorBrush)new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.RoundButtonTemplate_Foreground);
+              new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.RoundButtonTemplate_Foreground);
             Application.Current.Resources["RoundButtonTemplate_BorderBrush"] =
-              (SolidColorBrush)new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.RoundButtonTemplate_BorderBrush);
+              new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.RoundButtonTemplate_BorderBrush);
             Application.Current.Resources["RoundButtonTemplate_IsPressed_BackgorundBrush"] =
-              (SolidColorBrush)new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.RoundButtonTemplate_IsPressed_BackgorundBrush);
+              new BrushConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.RoundButtonTemplate_IsPressed_BackgorundBrush);
 
             Application.Current.Resources["ThemeLogo"] =
                  ThemeSettingsManager.Instance.Settings.IconSettings.Logo;
@@ -156,7 +154,7 @@ namespace GartaRio
                 new BitmapImage(new System.Uri(Consts.X_HOVER_ICON));
             
             Application.Current.Resources["MainStatusFontWeight"] = 
-             (System.Windows.FontWeight)new FontWeightConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.MainStatusFontWeight);
+             new FontWeightConverter().ConvertFrom(ThemeSettingsManager.Instance.Settings.MainStatusFontWeight);
 
             Application.Current.Resources["ThemeName"] =
                  ThemeSettingsManager.Instance.Settings.Theme;
@@ -164,8 +162,6 @@ namespace GartaRio
            
         }
 
-        [DebuggerNonUserCode()]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
         private static void CreateTerminationThread()
         {
             var terminationThread = new Thread(() =>

@@ -9,9 +9,5 @@ namespace GartaRio
     {
         public static String PROGRAM_DATA_FOLDER = @"C:\ProgramData\Pridevio";
         public static String LANGUAGE_FOLDER = Paths.PROGRAM_DATA_FOLDER + @"\Languages";
-
-        public Paths()
-        {
-        }
     }
 }

@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using DeepNotifyIcon = System.Windows.Forms.NotifyIcon;
 using GartaRio.Languages;
 using GartaRio.Console.Tabs;
 using GartaRio.Utils;
@@ -649,8 +648,7 @@ namespace GartaRio.Console
                 {
                     // Each poll shows one queued message, so a queue rotates through its messages
                     // in turn.
-                    string name = m_refreshMessages.remove();
-                    m_statusLanguagePickedMessage = name;
+                    m_statusLanguagePickedMessage = m_refreshMessages.remove();
                 }
             }
             catch
@@ -976,8 +974,6 @@ namespace GartaRio.Console
 
         public void applyTabLocatorSize()
         {
-            string langName = LanguagePicker.getLanguage().getName();
-
             if (m_activeTab == TabIds.HomeTab)
             {
                 // DesiredSize is valid only after Measure in renderTabsTitle has run.

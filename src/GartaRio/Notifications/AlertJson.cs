@@ -60,7 +60,7 @@ namespace GartaRio.Notifications
                 }
                 else
                 {
-                    eventInfo = VeldeRen.EventInfo.EventFactory.getEventInfo((AlertTypes)(int)Type, ExtraData, AlertHash);
+                    eventInfo = VeldeRen.EventInfo.EventFactory.getEventInfo((AlertTypes)Type, ExtraData, AlertHash);
                     return eventInfo;
                 }
             }

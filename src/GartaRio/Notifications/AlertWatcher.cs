@@ -80,9 +80,9 @@ namespace GartaRio.Notifications
                     // reaches the newest alert only if the service returns alerts sorted oldest
                     // first.
                     topUtcTimestampAlert = apiAlert.UtcTimestamp;
-                    // Enum.ToObject does not check that the value is defined. An unknown type
-                    // number matches no branch and is ignored.
-                    AlertTypes type = (AlertTypes)(Enum.ToObject(typeof(AlertTypes), apiAlert.Type));
+                    // The cast does not check that the value is defined. An unknown type number
+                    // matches no branch and is ignored.
+                    AlertTypes type = (AlertTypes)apiAlert.Type;
 
                     if (type == AlertTypes.MalwarePrevented)
                     {

@@ -40,12 +40,10 @@ namespace GartaRio.Notifications
                     // IsVisible is read off the UI thread here.
                     if (!MainWindow.g_Console.IsVisible)
                     {
-                        System.Action displayAction = new System.Action(delegate()
-                            {
-                                MainWindow.g_Console.Show();
-                            });
-                        
-                        MainWindow.g_Console.Dispatcher.BeginInvoke(displayAction);
+                        MainWindow.g_Console.Dispatcher.BeginInvoke(new Action(() =>
+                        {
+                            MainWindow.g_Console.Show();
+                        }));
                     }
                 }
                 catch (WaitHandleCannotBeOpenedException) /* handling the case where the global event have not yet created. */

@@ -214,8 +214,6 @@ namespace GartaRio.Tray
 
         private void CheckForUpdates_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.MenuItem item = (System.Windows.Forms.MenuItem)sender;
-
             checkForUpdateTextDisabled();
             Console.Tabs.Settings settingsTab = Console.Console.g_SettingsTab;
             MainWindow.g_Console.Dispatcher.BeginInvoke(new Action(() =>

@@ -9,8 +9,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                int language = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings", "Language", -1);
-                return language;
+                return (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings", "Language", -1);
             }
             catch (Exception)
             {
@@ -22,8 +21,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                int value = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "OnlineStatusThreshold", 1800);
-                return value;
+                return (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "OnlineStatusThreshold", 1800);
             }
             catch (Exception)
             {
@@ -35,8 +33,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                int value = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "InitialSetupInProgress", 1);
-                return value;
+                return (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "InitialSetupInProgress", 1);
             }
             catch (Exception)
             {
@@ -48,8 +45,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                int cacheInfo = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static", "detectionLevel", 0);
-                return cacheInfo;
+                return (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static", "detectionLevel", 0);
             }
             catch (Exception)
             {
@@ -61,8 +57,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                int preventLevel = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static", "preventionLevel", 0);
-                return preventLevel;
+                return (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static", "preventionLevel", 0);
             }
             catch (Exception)
             {
@@ -74,8 +69,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                int cacheInfo = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "ConfigReloadPercent", 0);
-                return cacheInfo;
+                return (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "ConfigReloadPercent", 0);
             }
             catch (Exception)
             {
@@ -87,8 +81,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                int cacheInfo = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "ConfigDownloadPercent", 0);
-                return cacheInfo;
+                return (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "ConfigDownloadPercent", 0);
             }
             catch (Exception)
             {
@@ -100,8 +93,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                int fullScanPercent = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "ScanPercent", 0);
-                return fullScanPercent;
+                return (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "ScanPercent", 0);
             }
             catch (Exception)
             {
@@ -113,8 +105,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                string display = (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static", "icdisplay", "false");
-                return display;
+                return (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static", "icdisplay", "false");
             }
             catch (Exception)
             {
@@ -126,8 +117,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                int scanCounterValue = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "Analyzed", 0);
-                return scanCounterValue;
+                return (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "Analyzed", 0);
             }
             catch (Exception)
             {
@@ -139,8 +129,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                int eventAfterMalicious = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "Prevented", 0);
-                return eventAfterMalicious;
+                return (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "Prevented", 0);
             }
             catch (Exception)
             {
@@ -152,8 +141,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                long timestamp = (long)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Network", "LastApplianceSuccessfulResponse", 0L);
-                return timestamp;
+                return (long)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Network", "LastApplianceSuccessfulResponse", 0L);
             }
             catch (Exception)
             {
@@ -165,8 +153,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                int status = (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio", "scanStatus", 0);
-                return status;
+                return (int)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio", "scanStatus", 0);
             }
             catch (Exception)
             {
@@ -191,8 +178,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                string version = (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio", "Version", "0.0.0.0");
-                return version;
+                return (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio", "Version", "0.0.0.0");
             }
             catch (Exception)
             {
@@ -204,8 +190,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                long time = (long)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "ScanCompleteTime", 0L);
-                return time;
+                return (long)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\UI", "ScanCompleteTime", 0L);
             }
             catch (Exception)
             {
@@ -253,8 +238,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                long lastScanTime = (long)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static", "lastAlertTime", 0L);
-                return lastScanTime;
+                return (long)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static", "lastAlertTime", 0L);
             }
             catch (Exception)
             {
@@ -266,8 +250,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                string[] modeSettings = (string[])Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static", "actionMalicious", new string[0]);
-                return modeSettings ?? new string[0];
+                return (string[])Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static", "actionMalicious", new string[0]) ?? new string[0];
             }
             catch (Exception)
             {
@@ -293,8 +276,7 @@ namespace GartaRio.Utils
         {
             try
             {
-                string dApplianceIP = (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Network", "DApplianceIP", "-");
-                return dApplianceIP;
+                return (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Network", "DApplianceIP", "-");
             }
             catch (Exception)
             {
@@ -320,8 +302,7 @@ namespace GartaRio.Utils
 
             try
             {
-                string cacheInfo = (string)Registry.GetValue(keyName, valueName, defValue);
-                return cacheInfo == "true";
+                return (string)Registry.GetValue(keyName, valueName, defValue) == "true";
             }
             catch (Exception)
             {
@@ -338,9 +319,8 @@ namespace GartaRio.Utils
         {
             try
             {
-                string cacheInfo = (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static",
+                return (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static",
                     "agentPopupCustomizationFirstLine", string.Empty);
-                return cacheInfo;
             }
             catch (Exception)
             {
@@ -358,9 +338,8 @@ namespace GartaRio.Utils
         {
             try
             {
-                string cacheInfo = (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static",
+                return (string)Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\PrideVio\\Settings\\Static",
                     "agentPopupCustomizationSecondLine", string.Empty);
-                return cacheInfo;
             }
             catch (Exception)
             {

@@ -56,7 +56,7 @@ namespace GartaRio.Utils
             int dataSize = 0;
             IntPtr hKey;
 
-            if (RegOpenKeyEx(hRootKey, subKey, 0, (int)(KEY_READ | KEY_WOW64_64KEY), out hKey) == 0)
+            if (RegOpenKeyEx(hRootKey, subKey, 0, KEY_READ | KEY_WOW64_64KEY, out hKey) == 0)
             {
                 if (RegQueryValueEx(hKey, valueName, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, ref dataSize) == 0)
                 {
